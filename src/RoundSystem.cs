@@ -616,6 +616,17 @@ public class RoundSystem : Photon.MonoBehaviour
 		}
 	}
 
+	[RPC]
+	private void PhotonOnSetGameSettings(float speed, float jump, float gravity, float fishEye, bool voiceChat)
+	{
+		PlayerController playerController = ControllerSystem.instance.playerController;
+		playerController.FPController.MotorAcceleration = speed;
+		playerController.FPController.MotorJumpForce = jump;
+		playerController.FPController.PhysicsGravityModifier = gravity;
+		playerController.fishEye = fishEye;
+		playerController.voiceChat = voiceChat;
+	}
+
 	public void OnRestartServer()
 	{
 		if (!PhotonNetwork.isMasterClient)
