@@ -25,7 +25,7 @@ public static class Program
 		}
 	}
 
-	/// <summary>Registers the scenes, puts the local player "Player" in a room (its master, or a joiner of the room of "Host") and loads the scene.</summary>
+	/// <summary>Registers the scenes, puts the local player "Player" in a room (its master, or a joiner of the room of "Host"), loads the scene and runs its first frame.</summary>
 	public static void Setup(string scene = "Game", bool join = false)
 	{
 		Engine.Reset();
@@ -44,6 +44,7 @@ public static class Program
 		PhotonNetwork.prefabs["Controller"] = Scenes.Controller();
 		PhotonNetwork.Connect("Player", join ? "Host" : null);
 		Engine.LoadLevel(scene);
+		Engine.Step();
 		Report();
 	}
 

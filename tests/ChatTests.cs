@@ -6,7 +6,7 @@ public class ChatTests : GameTest
 {
 	public ChatTests()
 	{
-		Start();
+		Program.Setup();
 		Run("join Bob");
 	}
 

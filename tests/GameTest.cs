@@ -7,13 +7,6 @@ using Xunit;
 /// <summary>Each test starts the program as its Main does, without standard input, and types the commands.</summary>
 public abstract class GameTest
 {
-	/// <summary>Starts the program and runs its first frame, where the scene's Start methods run.</summary>
-	protected static void Start(string scene = "Game", bool join = false)
-	{
-		Program.Setup(scene, join);
-		Run("wait 0.02");
-	}
-
 	protected static void Run(params string[] lines)
 	{
 		foreach (string line in lines)

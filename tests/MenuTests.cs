@@ -9,7 +9,7 @@ public class MenuTests : GameTest
 {
 	public MenuTests()
 	{
-		Start("Menu");
+		Program.Setup("Menu");
 	}
 
 	[Fact]

@@ -6,7 +6,7 @@ public class PlayerTests : GameTest
 {
 	public PlayerTests()
 	{
-		Start();
+		Program.Setup();
 	}
 
 	static AudioSource Source(string clip)

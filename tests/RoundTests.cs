@@ -7,7 +7,7 @@ public class RoundTests : GameTest
 {
 	public RoundTests()
 	{
-		Start();
+		Program.Setup();
 	}
 
 	[Fact]
@@ -77,7 +77,7 @@ public class RoundTests : GameTest
 		Assert.Equal("Bob: WaitPlayer", Sent("PhotonUpdateRoundStatus").Single());
 		Run("leave Bob");
 		Assert.EndsWith("[FFCC00]Bob[-] Disconnect", Text("Status"));
-		Start("Game", true);
+		Program.Setup("Game", true);
 		Run("join Bob", "call PhotonCustomValue.SetTeam Player Runner", "call PhotonCustomValue.SetTeam Bob Killer", "leave Host");
 		Assert.Equal("Player Became a server administrator", Text("MainStatus"));
 		Assert.Equal("[FFCC00]Host[-] Disconnect", Text("Status"));
@@ -91,7 +91,7 @@ public class RoundTests : GameTest
 		Assert.Equal(2, PhotonNetwork.playerList.Length);
 		Run("wait 0.2");
 		Assert.Single(PhotonNetwork.playerList);
-		Start("Game", true);
+		Program.Setup("Game", true);
 		Run("rpc Host PhotonOnKickPlayer");
 		Assert.Equal(1, PlayerPrefsSystem.GetKicks());
 		Assert.Equal("[FFCC00]Player[-] kicked from the server", Text("Status"));
@@ -112,7 +112,7 @@ public class RoundTests : GameTest
 	[Fact]
 	public void MasterOnlyCallsRefusedOnAJoiner()
 	{
-		Start("Game", true);
+		Program.Setup("Game", true);
 		Run("join Bob", "call RoundSystem.OnKickPlayer Bob", "call RoundSystem.OnSetGameSettings 2 3 4 5 true", "call RoundSystem.OnRestartServer",
 			"call RoundSystem.OnSetNextMap Forest", "call RoundSystem.OnLoadMap Forest", "call RoundSystem.OnAddVote NextMap Forest", "wait 4");
 		Assert.Empty(PhotonNetwork.sent);
