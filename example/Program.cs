@@ -10,8 +10,9 @@ using UnityEngine;
 public static class Program
 {
 	public static bool realTime;
-	static readonly Dictionary<UILabel, string> shown = new Dictionary<UILabel, string>();
+	static readonly Dictionary<UIWidget, string> shown = new Dictionary<UIWidget, string>();
 	static int reported;
+	static string playerState;
 
 	public static void Main(string[] args)
 	{
@@ -39,6 +40,7 @@ public static class Program
 		PlayGameServices.unlocked.Clear();
 		shown.Clear();
 		reported = 0;
+		playerState = "none";
 		Engine.scenes["Game"] = Scenes.Game;
 		Engine.scenes["Menu"] = Scenes.Menu;
 		PhotonNetwork.prefabs["Controller"] = Scenes.Controller();
@@ -120,7 +122,13 @@ public static class Program
 	/// <summary>A public method of the component of that type in the scene, or a static one, as the game's screens would call it.</summary>
 	static void Call(string target, string[] args)
 	{
-		Type type = typeof(RoundSystem).Assembly.GetType(target.Substring(0, target.LastIndexOf('.')));
+		Type type = typeof(RoundSystem).Assembly.GetType(target.Substring(0, Math.Max(0, target.LastIndexOf('.'))))
+			?? typeof(RoundSystem).Assembly.GetType("UnityEngine." + target.Substring(0, Math.Max(0, target.LastIndexOf('.'))));
+		if (type == null)
+		{
+			Console.WriteLine("no type for " + target);
+			return;
+		}
 		object component = Engine.All<Component>(false).FirstOrDefault(c => c.GetType() == type);
 		foreach (MethodInfo m in type.GetMethods().Where(m => m.Name == target.Substring(target.LastIndexOf('.') + 1) && (m.IsStatic || component != null)))
 		{
@@ -164,21 +172,26 @@ public static class Program
 		return System.Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
 	}
 
-	/// <summary>Prints each visible label whose text changed and the RPCs sent to remote players since the last report.</summary>
+	/// <summary>Prints each visible widget whose text (or a widget's colour) changed, the local player's place and health, and the RPCs sent to remote players since the last report.</summary>
 	static void Report()
 	{
-		foreach (UILabel label in Engine.All<UILabel>(false))
+		string time = "[" + Time.time.ToString("0.00", CultureInfo.InvariantCulture) + "] ";
+		foreach (UIWidget widget in Engine.All<UIWidget>(false))
 		{
-			string text = label.gameObject.activeInHierarchy ? label.text : null;
+			string text = !widget.gameObject.activeInHierarchy ? null : widget is UILabel ? ((UILabel)widget).text : widget.color.ToString();
 			string old;
-			if (shown.TryGetValue(label, out old) && old == text)
+			if (shown.TryGetValue(widget, out old) && old == text)
 				continue;
-			shown[label] = text;
+			shown[widget] = text;
 			if (!string.IsNullOrEmpty(text))
-				Console.WriteLine("[" + Time.time.ToString("0.00", CultureInfo.InvariantCulture) + "] " + label.name + ": " + text.Replace("\n", " | "));
+				Console.WriteLine(time + widget.name + ": " + text.Replace("\n", " | "));
 		}
+		PlayerController player = Engine.All<PlayerController>().FirstOrDefault();
+		string state = player == null ? "none" : "at " + player.transform.position + ", health " + player.health;
+		if (state != playerState)
+			Console.WriteLine(time + "local player: " + (playerState = state));
 		foreach (PhotonNetwork.Message message in PhotonNetwork.sent.Skip(reported))
-			Console.WriteLine("[" + Time.time.ToString("0.00", CultureInfo.InvariantCulture) + "] sent " + message);
+			Console.WriteLine(time + "sent " + message);
 		reported = PhotonNetwork.sent.Count;
 	}
 }

@@ -81,13 +81,15 @@ namespace UnityEngine
 		public bool loop, isPlaying;
 		public float pitch = 1, volume = 1, time;
 
-		public void Play() { isPlaying = true; }
-		public void Pause() { isPlaying = false; }
+		public void Play() { Set(true, time, "plays " + clip.name + " from " + time); }
+		public void Pause() { Set(false, time, "paused at " + time); }
+		public void Stop() { Set(false, 0, "stopped"); }
 
-		public void Stop()
+		void Set(bool playing, float at, string message)
 		{
-			isPlaying = false;
-			time = 0;
+			isPlaying = playing;
+			time = at;
+			Debug.Log(name + " " + message);
 		}
 
 		internal void Advance(float deltaTime)
