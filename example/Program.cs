@@ -22,7 +22,14 @@ public static class Program
 		while ((line = Console.ReadLine()) != null)
 		{
 			Console.WriteLine("> " + line);
-			Execute(line);
+			try
+			{
+				Execute(line);
+			}
+			catch (Exception e)
+			{
+				Console.WriteLine("error: " + e.Message);
+			}
 		}
 	}
 
