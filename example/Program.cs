@@ -129,17 +129,20 @@ public static class Program
 	/// <summary>A public method of the component of that type in the scene, or a static one, as the game's screens would call it.</summary>
 	static void Call(string target, string[] args)
 	{
-		Type type = typeof(RoundSystem).Assembly.GetType(target.Substring(0, Math.Max(0, target.LastIndexOf('.'))))
-			?? typeof(RoundSystem).Assembly.GetType("UnityEngine." + target.Substring(0, Math.Max(0, target.LastIndexOf('.'))));
+		string typeName = target.Substring(0, Math.Max(0, target.LastIndexOf('.')));
+		Type type = typeof(RoundSystem).Assembly.GetType(typeName) ?? typeof(RoundSystem).Assembly.GetType("UnityEngine." + typeName);
 		if (type == null)
 		{
 			Console.WriteLine("no type for " + target);
 			return;
 		}
 		object component = Engine.All<Component>(false).FirstOrDefault(c => c.GetType() == type);
-		foreach (MethodInfo m in type.GetMethods().Where(m => m.Name == target.Substring(target.LastIndexOf('.') + 1) && (m.IsStatic || component != null)))
+		string methodName = target.Substring(typeName.Length + 1);
+		foreach (MethodInfo m in type.GetMethods().Where(m => m.Name == methodName && (m.IsStatic || component != null)))
 		{
 			ParameterInfo[] ps = m.GetParameters();
+			if (args.Length > ps.Length)
+				continue;
 			object[] values;
 			try
 			{
@@ -149,8 +152,6 @@ public static class Program
 			{
 				continue;
 			}
-			if (args.Length > ps.Length)
-				continue;
 			try
 			{
 				object result = m.Invoke(m.IsStatic ? null : component, values);
