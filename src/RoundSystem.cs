@@ -41,6 +41,7 @@ public class RoundSystem : Photon.MonoBehaviour
 	private int timeTimer = 3;
 	private bool isTimerStart;
 	private bool isPause;
+	private bool isPauseExit;
 	private Timer pauseTimer;
 	private PhotonPlayer playerSendFriend;
 	private bool isFinishRound;
@@ -57,6 +58,7 @@ public class RoundSystem : Photon.MonoBehaviour
 		if (!PhotonNetwork.connected)
 		{
 			Application.LoadLevel("Menu");
+			return;
 		}
 
 		player = PhotonNetwork.Instantiate("Controller", Vector3.zero, Quaternion.identity, 0);
@@ -387,7 +389,8 @@ public class RoundSystem : Photon.MonoBehaviour
 					OnSendUIMainStatus("Go");
 
 				CancelInvoke("OnShowTimer");
-				OnEventDispatch("PlayRound");
+				if (PhotonNetwork.isMasterClient)
+					OnEventDispatch("PlayRound");
 			}
 			else
 			{
@@ -503,15 +506,20 @@ public class RoundSystem : Photon.MonoBehaviour
 			{
 				pauseTimer.Stop();
 				pauseTimer = null;
-
-				if (isPause)
-				{
-					UIPause.instance.OnExit();
-					PhotonNetwork.networkingPeer.SendOutgoingCommands();
-				}
+				isPauseExit = isPause;
 			};
 			pauseTimer.Interval = 10000;
 			pauseTimer.Enabled = true;
+		}
+	}
+
+	void Update()
+	{
+		if (isPauseExit)
+		{
+			isPauseExit = false;
+			UIPause.instance.OnExit();
+			PhotonNetwork.networkingPeer.SendOutgoingCommands();
 		}
 	}
 

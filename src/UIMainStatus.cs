@@ -4,6 +4,7 @@ public class UIMainStatus : MonoBehaviour
 {
 	public UILabel label;
 	private static UIMainStatus instance;
+	private static vp_Timer.Handle hideTimer = new vp_Timer.Handle();
 
 	void Start()
 	{
@@ -19,7 +20,7 @@ public class UIMainStatus : MonoBehaviour
 	{
 		instance.label.text = text;
 		instance.label.gameObject.SetActive(true);
-		vp_Timer.In(duration, HideText);
+		vp_Timer.In(duration, HideText, hideTimer);
 	}
 
 	private static void HideText()

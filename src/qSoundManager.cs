@@ -47,7 +47,7 @@ public class qSoundManager : MonoBehaviour {
 
     private void Awake() {
         instance = this;
-        if (DontDestroySoundObjects) DontDestroyOnLoad(gameObject);
+        if (DontDestroyThis) DontDestroyOnLoad(gameObject);
         root = gameObject;
         // Pushes the inspector value to AudioListener.volume, which scales all audio output.
         SetGlobalVolume(globalVolume);

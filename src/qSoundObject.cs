@@ -52,9 +52,9 @@ public class qSoundObject : MonoBehaviour {
             soundSource.volume = soundVolume;
         }
 
-        // The end is scheduled from the remaining time; for example, a 10 s clip resumed at 4 s
-        // ends after 6 s.
-        if(!soundSource.loop) Invoke("OnStop", soundClip.length - soundSource.time);
+        // The end is scheduled from the remaining time at the pitch; for example, a 10 s clip
+        // resumed at 4 s ends after 6 s, or after 3 s at pitch 2.
+        if(!soundSource.loop) Invoke("OnStop", (soundClip.length - soundSource.time) / soundSource.pitch);
 
 
         soundSource.Play();

@@ -1,4 +1,4 @@
-// Stand-in for UFPS: vp_Timer (callbacks on the frame they fall due) and vp_FPController.
+// Stand-in for UFPS: vp_Timer (callbacks on the frame they fall due; a handle's new callback cancels its last) and vp_FPController.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,9 +14,20 @@ public static class vp_Timer
 		Engine.Loaded += timers.Clear;
 	}
 
-	public static void In(float delay, Action callback)
+	public class Handle
 	{
-		timers.Add(new KeyValuePair<float, Action>(Time.time + delay, callback));
+		internal KeyValuePair<float, Action> timer;
+	}
+
+	public static void In(float delay, Action callback, Handle timerHandle = null)
+	{
+		var timer = new KeyValuePair<float, Action>(Time.time + delay, callback);
+		if (timerHandle != null)
+		{
+			timers.Remove(timerHandle.timer);
+			timerHandle.timer = timer;
+		}
+		timers.Add(timer);
 	}
 
 	static void Tick()

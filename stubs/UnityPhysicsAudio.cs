@@ -84,6 +84,7 @@ namespace UnityEngine
 		public void Play() { Set(true, time, "plays " + clip.name + " from " + time); }
 		public void Pause() { Set(false, time, "paused at " + time); }
 		public void Stop() { Set(false, 0, "stopped"); }
+		void OnDisable() { Stop(); }
 
 		void Set(bool playing, float at, string message)
 		{

@@ -24,6 +24,8 @@ public class PlayerTests : GameTest
 		Assert.Same(Engine.Find("FireButton").transform, shot.transform.parent);
 		Run("wait 1.02");
 		Assert.False(shot.gameObject.activeSelf);
+		Run("call qSoundManager.Play Shot 0 1 false 2", "wait 0.52");
+		Assert.False(shot.gameObject.activeSelf);
 		Run("call qSoundManager.Play Shot false", "call qSoundManager.Play Music 0.5 0.8 true", "wait 0.5");
 		Assert.True(shot.isPlaying);
 		Assert.Equal(0.8f, Source("Music0").volume, 3);
@@ -40,6 +42,14 @@ public class PlayerTests : GameTest
 		System.Console.SetOut(console);
 		Assert.Contains("'Shot' exists", output.ToString());
 		Assert.Contains("'Bang'such element not found", output.ToString());
+		var kept = new GameObject("KeptSoundManager");
+		kept.SetActive(false);
+		qSoundManager manager = kept.AddComponent<qSoundManager>();
+		manager.DontDestroyThis = true;
+		kept.SetActive(true);
+		Application.LoadLevel("Game");
+		Run("wait 0.02");
+		Assert.Contains(manager, Engine.All<qSoundManager>());
 	}
 
 	[Fact]

@@ -166,6 +166,7 @@ public class RoundTests : GameTest
 	{
 		Run("pause on");
 		Thread.Sleep(10500);
+		Assert.NotNull(PhotonNetwork.room);
 		Run("wait 0.1");
 		Assert.Equal("Menu", Application.loadedLevelName);
 		Assert.Null(PhotonNetwork.room);
