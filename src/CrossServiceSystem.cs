@@ -41,7 +41,7 @@ public class CrossServiceSystem : MonoBehaviour {
         PlayGameServices.incrementAchievement("YOUR_ACHIEVEMENT_ROUNDS_4_ID", 1);
     }
 
-    public static void OnUnlockAchievementsСompanion()
+    public static void OnUnlockAchievementsCompanion()
     {
         PlayGameServices.unlockAchievement("YOUR_ACHIEVEMENT_COMPANION_ID", true);
     }

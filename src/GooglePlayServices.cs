@@ -44,7 +44,7 @@ public static class GooglePlayServices
         PlayGameServices.incrementAchievement("YOUR_ACHIEVEMENT_ROUNDS_4_ID", 1);
     }
  
-    public static void OnUnlockAchievementsСompanion()
+    public static void OnUnlockAchievementsCompanion()
     {
         PlayGameServices.unlockAchievement("YOUR_ACHIEVEMENT_COMPANION_ID", true);
     }

@@ -561,7 +561,7 @@ public class RoundSystem : Photon.MonoBehaviour
 
 	private void OnAddFriendsYes()
 	{
-		CrossServiceSystem.OnUnlockAchievementsСompanion();
+		CrossServiceSystem.OnUnlockAchievementsCompanion();
 		PlayerPrefsSystem.SetFriendsAdd(playerSendFriend.name);
 		OnSendAnswerAddFriends(true);
 		UIPopUp.HidePopUp();
@@ -583,7 +583,7 @@ public class RoundSystem : Photon.MonoBehaviour
 			string text = player.name + " " + Localization.Get("Confirmed friendship");
 			mShowToast.ShowLabel(text, 4.0f);
 			PlayerPrefsSystem.SetFriendsAdd(player.name);
-			CrossServiceSystem.OnUnlockAchievementsСompanion();
+			CrossServiceSystem.OnUnlockAchievementsCompanion();
 		}
 		else
 		{
