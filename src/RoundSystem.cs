@@ -175,9 +175,8 @@ public class RoundSystem : Photon.MonoBehaviour
 	{
 		PhotonCustomValue.SetTeam(PhotonNetwork.player, Team.Runner);
 		ControllerSystem.instance.DeactiveAll();
-		Vector3 pos = spawnRunners.position;
 		int idPoint = PhotonCustomValue.GetSpawnPosition(PhotonNetwork.player);
-		pos = spawnRunners.FindChild(idPoint.ToString()).position;
+		Vector3 pos = spawnRunners.FindChild(idPoint.ToString()).position;
 		ControllerSystem.instance.SetActivePlayer(true, Team.Runner, pos, spawnRunners.eulerAngles);
 	}
 
@@ -185,9 +184,8 @@ public class RoundSystem : Photon.MonoBehaviour
 	{
 		PhotonCustomValue.SetTeam(PhotonNetwork.player, Team.Killer);
 		ControllerSystem.instance.DeactiveAll();
-		Vector3 pos = spawnDeaths.position;
 		int idPoint = PhotonCustomValue.GetSpawnPosition(PhotonNetwork.player);
-		pos = spawnDeaths.FindChild(idPoint.ToString()).position;
+		Vector3 pos = spawnDeaths.FindChild(idPoint.ToString()).position;
 		ControllerSystem.instance.SetActivePlayer(true, Team.Killer, pos, spawnDeaths.eulerAngles);
 	}
 
